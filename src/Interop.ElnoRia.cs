@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
 using System.Runtime.CompilerServices;
 
 namespace ElnoRia {
@@ -73,6 +75,53 @@ namespace ElnoRia {
         [DispId(3)]
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
         public virtual extern void PostNotify([In()] uint nEvtCode, [In()] int lPara);
+
+        public virtual extern event _IStreamPumperEvents_ControEventEventHandler ControEvent;
+    }
+
+    [ComImport()]
+    [Guid("90CDB25A-728C-4C68-9F04-57C587D71A62")]
+    [CoClass(typeof(StreamPumperClass))]
+    public interface StreamPumper : IStreamPumper, _IStreamPumperEvents_Event {
+    }
+
+    [ComEventInterface(typeof(_IStreamPumperEvents), typeof(_IStreamPumperEvents_EventProvider))]
+    public interface _IStreamPumperEvents_Event {
+
+        event _IStreamPumperEvents_ControEventEventHandler ControEvent;
+    }
+
+    internal sealed class _IStreamPumperEvents_EventProvider : _IStreamPumperEvents_Event {
+
+        private IConnectionPointContainer m_ConnectionPointContainer;
+
+        private IConnectionPoint m_ConnectionPoint;
+
+        private List<_IStreamPumperEvents_SinkHelper> m_aEventSinkHelpers = new List<_IStreamPumperEvents_SinkHelper>();
+
+        public _IStreamPumperEvents_EventProvider(object pointContainer) {
+            this.m_ConnectionPointContainer = ((IConnectionPointContainer)(pointContainer));
+        }
+
+        public event _IStreamPumperEvents_ControEventEventHandler ControEvent {
+            add {
+                if ((this.m_ConnectionPoint == null)) {
+                    Guid eventsGuid = typeof(_IStreamPumperEvents).GUID;
+                    this.m_ConnectionPointContainer.FindConnectionPoint(ref eventsGuid, out this.m_ConnectionPoint);
+                }
+                _IStreamPumperEvents_SinkHelper sinkHelper = new _IStreamPumperEvents_SinkHelper();
+                this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
+                sinkHelper.m_ControEventDelegate = value;
+                this.m_aEventSinkHelpers.Add(sinkHelper);
+            }
+            remove {
+                int index = this.m_aEventSinkHelpers.FindIndex(sinkHelper => (sinkHelper.m_ControEventDelegate == value));
+                if ((index >= 0)) {
+                    this.m_ConnectionPoint.Unadvise(this.m_aEventSinkHelpers[index].m_dwCookie);
+                    this.m_aEventSinkHelpers.RemoveAt(index);
+                }
+            }
+        }
     }
 
     [ComImport()]
