@@ -97,7 +97,7 @@ namespace ElnoRia {
 
         private IConnectionPoint m_ConnectionPoint;
 
-        private List<_IStreamPumperEvents_SinkHelper> m_aEventSinkHelpers = new List<_IStreamPumperEvents_SinkHelper>();
+        private List<_IStreamPumperEvents_SinkHelper> m_aEventSinkHelpers = new();
 
         public _IStreamPumperEvents_EventProvider(object pointContainer) {
             this.m_ConnectionPointContainer = ((IConnectionPointContainer)(pointContainer));
