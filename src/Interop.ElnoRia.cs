@@ -35,12 +35,12 @@ namespace ElnoRia {
     }
 
     /// <summary>
-    /// TypeLib flags 4160 mark this interface as dual and oleautomation, so calls may go through
+    /// Dual and dispatchable, so calls may go through
     /// the vtable or IDispatch.
     /// </summary>
     [ComImport()]
     [Guid("90CDB25A-728C-4C68-9F04-57C587D71A62")]
-    [TypeLibTypeAttribute(((short)(4160)))]
+    [TypeLibTypeAttribute(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     [ComConversionLoss()]
     public interface IStreamPumper {
         
@@ -59,7 +59,7 @@ namespace ElnoRia {
 
     [ComImport()]
     [Guid("E40D4F80-8725-44AC-8582-6AF4B33FAEDC")]
-    [TypeLibTypeAttribute(((short)(2)))]
+    [TypeLibTypeAttribute(TypeLibTypeFlags.FCanCreate)]
     [ComSourceInterfacesAttribute("ElnoRia._IStreamPumperEvents\0\0")]
     [ClassInterfaceAttribute(ClassInterfaceType.None)]
     public class StreamPumperClass : IStreamPumper, StreamPumper, _IStreamPumperEvents_Event {
@@ -126,7 +126,7 @@ namespace ElnoRia {
 
     [ComImport()]
     [InterfaceTypeAttribute(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeLibTypeAttribute(((short)(4096)))]
+    [TypeLibTypeAttribute(TypeLibTypeFlags.FDispatchable)]
     [Guid("CB0F416F-9ED7-44A6-B2C6-32EA2B513BED")]
     public interface _IStreamPumperEvents {
         
