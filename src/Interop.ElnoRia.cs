@@ -22,9 +22,9 @@ namespace ElnoRia {
         /// Called by the COM event source through IDispatch; with no handler attached the event is
         /// silently dropped rather than raising a null reference.
         /// </summary>
-        public void ControEvent(int a, int b) {
+        public void ControEvent(int lCtrlCode, int lParam) {
             if ((this.m_ControEventDelegate != null)) {
-                this.m_ControEventDelegate(a, b);
+                this.m_ControEventDelegate(lCtrlCode, lParam);
             }
         }
 
